@@ -10,6 +10,11 @@ namespace Lorvetor
 		/// </summary>
 		static void Main(string[] args)
 		{
+			if (args.Length > 0 && args[0] == "--console-test")
+			{
+				new ConsoleTest().Run();
+				return;
+			}
 			using (Game1 game = new Game1())
 			{
 				game.Run();

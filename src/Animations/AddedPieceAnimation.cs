@@ -2,6 +2,7 @@ using System;
 
 using Lorvetor.Model;
 
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Lorvetor.Animations

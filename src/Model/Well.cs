@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Lorvetor.Model.Collections;
 using Lorvetor.Model.EventArgs;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Lorvetor.Model
 {
+    using Lorvetor.Model.Collections;
+
     // This class represents the grid of tiles in the game.
     class Well<T>
     {
