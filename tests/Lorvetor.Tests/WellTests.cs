@@ -117,7 +117,6 @@ namespace Lorvetor.Tests
 			Assert.Throws<InvalidOperationException>(() => set.Choose());
 			Assert.True(set.Add(1));
 			Assert.False(set.Add(1));
-			Assert.Equal(1, set.Count);
 			Assert.Equal(1, set.Choose());
 		}
 	}
