@@ -53,10 +53,11 @@ namespace PrimitivesSample
 			m_device.BlendState = BlendState.NonPremultiplied;
 			m_device.DepthStencilState = DepthStencilState.None;
 			m_device.RasterizerState = RasterizerState.CullNone;
+			VertexPositionColor[] vertices = m_vertices.ToArray();
 			foreach (EffectPass pass in m_effect.CurrentTechnique.Passes)
 			{
 				pass.Apply();
-				m_device.DrawUserPrimitives(m_type, m_vertices.ToArray(), 0, count);
+				m_device.DrawUserPrimitives(m_type, vertices, 0, count);
 			}
 		}
 
