@@ -23,6 +23,16 @@ namespace Lorvetor.Tests
 			Hold();
 		}
 
+		// Whether the state raises Done on the update where this key goes down.
+		private bool EndsOn(State state, Keys key)
+		{
+			bool done = false;
+			state.Done += (s, e) => done = true;
+			Hold(key);
+			state.Update(m_time);
+			return done;
+		}
+
 		[Fact]
 		public void TheTitleWaterRisesToItsLevelAndEnterStartsAGame()
 		{
@@ -39,11 +49,7 @@ namespace Lorvetor.Tests
 			Assert.Equal(Constants.TARGET_WATER_LEVEL, water.Height);
 			Assert.IsType<PlaceState>(pushed);
 
-			bool done = false;
-			splash.Done += (s, e) => done = true;
-			Hold(Keys.Escape);
-			splash.Update(m_time);
-			Assert.True(done);
+			Assert.True(EndsOn(splash, Keys.Escape));
 		}
 
 		[Fact]
@@ -64,11 +70,7 @@ namespace Lorvetor.Tests
 			place.Update(m_time);
 			Assert.IsType<GameOverState>(switched);
 
-			bool done = false;
-			switched.Done += (s, e) => done = true;
-			Hold(Keys.Enter);
-			switched.Update(m_time);
-			Assert.True(done);
+			Assert.True(EndsOn(switched, Keys.Enter));
 		}
 	}
 }
