@@ -22,13 +22,9 @@ namespace Lorvetor.Tests
 			return id;
 		}
 
-		// Set's CopyTo is not implemented, so the ids are gathered by enumerating.
 		private static PieceID[] Sorted(IEnumerable<PieceID> ids)
 		{
-			List<PieceID> list = new List<PieceID>();
-			foreach (PieceID id in ids)
-				list.Add(id);
-			return list.OrderBy(id => id.GetHashCode()).ToArray();
+			return ids.OrderBy(id => id.GetHashCode()).ToArray();
 		}
 
 		[Fact]
@@ -118,6 +114,7 @@ namespace Lorvetor.Tests
 			Assert.True(set.Add(1));
 			Assert.False(set.Add(1));
 			Assert.Equal(1, set.Choose());
+			Assert.Equal(new[] { 1 }, set.ToArray());
 		}
 	}
 }

@@ -97,7 +97,7 @@ namespace Lorvetor.Model.Collections
 
 		void ICollection<T>.CopyTo(T[] array, int arrayIndex)
 		{
-			throw new Exception("The method or operation is not implemented.");
+			m_dict.Keys.CopyTo(array, arrayIndex);
 		}
 
 		/// <summary>
