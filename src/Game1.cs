@@ -25,8 +25,8 @@ namespace Lorvetor
         public Game1()
         {
             m_graphics = new GraphicsDeviceManager( this );
-            m_graphics.PreferredBackBufferWidth = 200;
-            m_graphics.PreferredBackBufferHeight = 480;
+            m_graphics.PreferredBackBufferWidth = Constants.VIEW_WIDTH;
+            m_graphics.PreferredBackBufferHeight = Constants.VIEW_HEIGHT;
             Content.RootDirectory = "Content";
         }
 
@@ -41,7 +41,7 @@ namespace Lorvetor
             base.Initialize();
 
             m_stateStack = new Stack<State>();
-            m_water = new Water( 480f );
+            m_water = new Water( Constants.VIEW_HEIGHT );
             PushState( new SplashState( m_water ) );
         }
 

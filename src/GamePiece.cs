@@ -62,7 +62,7 @@ namespace Lorvetor
             {
                 RotatedTexture2D rtx = TileUtil.RotatedTexture(tile.Edges);
                 spriteBatch.Draw(rtx.Texture, Constants.GRID_OFFSET + Constants.TILE_CENTER +
-                    new Vector2( 18 * tile.Col, 18 * (tile.Row + 5) + yOffset ),
+                    new Vector2( Constants.TILE_SIZE * tile.Col, Constants.TILE_SIZE * (tile.Row + 5) + yOffset ),
                     null, color, rtx.Angle, Constants.TILE_CENTER, 1.0f, SpriteEffects.None, 0.0f);
             }
         }

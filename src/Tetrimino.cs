@@ -153,7 +153,7 @@ namespace Lorvetor
 					if (m_tiles[row, col])
 					{
 						while (m_colOffset + col < 0) m_colOffset += 1;
-						while (m_colOffset + col >= 10) m_colOffset -= 1;
+						while (m_colOffset + col >= Constants.WELL_WIDTH) m_colOffset -= 1;
 					}
 				}
 			}
@@ -180,7 +180,7 @@ namespace Lorvetor
 			{
 				for (int col = 0; col < Width; col++)
 				{
-					if (m_tiles[row, col] && m_colOffset + col + 1 >= 10)
+					if (m_tiles[row, col] && m_colOffset + col + 1 >= Constants.WELL_WIDTH)
 					{
 						return;
 					}
@@ -199,7 +199,7 @@ namespace Lorvetor
 					{
 						int edges = TileUtil.Edges(m_tiles, row, col);
 						RotatedTexture2D rotatedTexture = TileUtil.RotatedTexture(edges);
-						spriteBatch.Draw(rotatedTexture.Texture, Constants.GRID_OFFSET + Constants.TILE_CENTER + new Vector2(18 * (m_colOffset + col), 18 * row), null, m_color, rotatedTexture.Angle, Constants.TILE_CENTER, 1, SpriteEffects.None, 0);
+						spriteBatch.Draw(rotatedTexture.Texture, Constants.GRID_OFFSET + Constants.TILE_CENTER + new Vector2(Constants.TILE_SIZE * (m_colOffset + col), Constants.TILE_SIZE * row), null, m_color, rotatedTexture.Angle, Constants.TILE_CENTER, 1, SpriteEffects.None, 0);
 					}
 				}
 			}

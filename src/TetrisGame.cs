@@ -14,7 +14,7 @@ namespace Lorvetor
         public TetrisGame()
         {
             m_pieces = new Dictionary<Model.PieceID, GamePiece>();
-            m_well = new Model.Well<Color>(20, 10);
+            m_well = new Model.Well<Color>(Constants.WELL_HEIGHT, Constants.WELL_WIDTH);
             NextBlock();
         }
 

@@ -140,15 +140,15 @@ namespace Lorvetor
 			// Creates the flat bottom color for the water surface.
 			Color bottomColor = new Color(51, 127, 255, 120);
 			// Calculates the space, on the x axis, between each spring's location.
-			float spacing = 200f / (m_springs.Length - 1);
+			float spacing = Constants.VIEW_WIDTH / (m_springs.Length - 1f);
 			for (int i = 1; i < m_springs.Length; i++)
 			{
 				// Calculates the vectors for the change between four points - the spring's original location and the spring's new location with the new height.
 				// Vectors identified as: TL (Top Left), TR (Top Right), BL (Bottom Left), BR (Bottom Right).
 				Vector2 newHeightTL = new Vector2((i - 1) * spacing, m_springs[i - 1].Height);
 				Vector2 newHeightTR = new Vector2(i * spacing, m_springs[i].Height);
-				Vector2 originalHeightTR = new Vector2(newHeightTR.X, 480);
-				Vector2 originalHeightTL = new Vector2(newHeightTL.X, 480);
+				Vector2 originalHeightTR = new Vector2(newHeightTR.X, Constants.VIEW_HEIGHT);
+				Vector2 originalHeightTL = new Vector2(newHeightTL.X, Constants.VIEW_HEIGHT);
 				// We form two triangles from the four vertices to create the layering effect.
 				// top left -> top right -> bottom right
 				primitivesBatch.AddVertex(newHeightTL, bottomColor);

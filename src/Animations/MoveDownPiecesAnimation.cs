@@ -49,7 +49,7 @@ namespace Lorvetor.Animations
 		/// </summary>
 		public void Step()
 		{
-			if (m_offset == 18)
+			if (m_offset == Constants.TILE_SIZE)
 			{
 				foreach (PieceID id in m_pieceIDs)
 				{

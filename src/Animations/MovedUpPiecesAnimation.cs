@@ -28,7 +28,7 @@ namespace Lorvetor.Animations
 		{
 			// The offset falls by one pixel per step, so 18 steps reach -18 and the next step
 			// calls Move(-1) on each piece.
-			if (m_offset == -1 * Constants.TILE_SIZE)
+			if (m_offset == -Constants.TILE_SIZE)
 			{
 				foreach (var id in m_pieceIDs)
 				{

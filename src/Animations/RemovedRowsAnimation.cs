@@ -75,7 +75,7 @@ namespace Lorvetor.Animations
 		/// </summary>
 		public void Step()
 		{
-			if (m_col == 10)
+			if (m_col == Constants.WELL_WIDTH)
 			{
 				foreach (PieceID id in m_replacedPieces.Keys)
 				{

@@ -53,7 +53,7 @@ namespace Lorvetor.States
 				m_water.Height -= 1;
 
 			KeyboardState kb = Keyboard.GetState();
-			if ((GamePad.GetState(0).Buttons.Back == ButtonState.Pressed) ||
+			if ((GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) ||
 				(kb.IsKeyDown(Keys.Escape)))
 			{
 				End();
