@@ -87,7 +87,7 @@ namespace Lorvetor
 				default:
 					throw new ArgumentException();
 			}
-			m_colOffset = 5 - (int) Math.Ceiling((double)(m_tiles.GetLength(1) / 2f));
+			m_colOffset = 5 - (int) Math.Ceiling(m_tiles.GetLength(1) / 2f);
 		}
 
 		static public string Names

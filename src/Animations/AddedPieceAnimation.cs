@@ -57,8 +57,7 @@ namespace Lorvetor.Animations
 		{
 			if (m_frames == 0)
 			{
-				PieceID id = m_piece.ID;
-				m_game.Pieces[id] = new GamePiece(m_piece.Tiles, m_piece.RowOffset, m_piece.ColOffset, m_color);
+				m_game.Pieces[m_piece.ID] = new GamePiece(m_piece.Tiles, m_piece.RowOffset, m_piece.ColOffset, m_color);
 			}
 
 			if (m_frames == 10)

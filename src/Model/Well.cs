@@ -252,8 +252,7 @@ namespace Lorvetor.Model
         // specified column.
         public bool AddPiece(bool[,] pieceTiles, int colOffset, T clientData)
         {
-            PieceID pieceID;
-            pieceID = PieceID.Next;
+            PieceID pieceID = PieceID.Next;
 
             bool insertSuccess = true;
             bool success = false;

@@ -13,7 +13,7 @@ namespace Lorvetor.Model.Collections
 		///     True if the set did not already contain the element,
 		///     false otherwise.
 		/// </returns>
-		bool Add(T item);
+		new bool Add(T item);
 
 		T Choose();
 	}
