@@ -134,11 +134,11 @@ namespace Lorvetor
 		public void Draw(PrimitiveBatch primitivesBatch)
 		{
 			primitivesBatch.Begin(PrimitiveType.TriangleList);
-			// Creates the top of the water color - inludes an alpha value of 120 so we can see through the water.
+			// Creates the bottom of the water color - inludes an alpha value of 120 so we can see through the water.
 			// Since all water sits above the bottom of the screen, we can set this as a constant.
-			Color topColor = new Color(0, 15, 40, 120);
-			// Creates the flat bottom color for the water surface.
-			Color bottomColor = new Color(51, 127, 255, 120);
+			Color bottomColor = new Color(0, 15, 40, 120);
+			// Creates the top color for the water surface.
+			Color topColor = new Color(51, 127, 255, 120);
 			// Calculates the space, on the x axis, between each spring's location.
 			float spacing = Constants.VIEW_WIDTH / (m_springs.Length - 1f);
 			for (int i = 1; i < m_springs.Length; i++)
@@ -147,17 +147,17 @@ namespace Lorvetor
 				// Vectors identified as: TL (Top Left), TR (Top Right), BL (Bottom Left), BR (Bottom Right).
 				Vector2 newHeightTL = new Vector2((i - 1) * spacing, m_springs[i - 1].Height);
 				Vector2 newHeightTR = new Vector2(i * spacing, m_springs[i].Height);
-				Vector2 originalHeightTR = new Vector2(newHeightTR.X, Constants.VIEW_HEIGHT);
-				Vector2 originalHeightTL = new Vector2(newHeightTL.X, Constants.VIEW_HEIGHT);
+				Vector2 originalHeightBR = new Vector2(newHeightTR.X, Constants.VIEW_HEIGHT);
+				Vector2 originalHeightBL = new Vector2(newHeightTL.X, Constants.VIEW_HEIGHT);
 				// We form two triangles from the four vertices to create the layering effect.
 				// top left -> top right -> bottom right
-				primitivesBatch.AddVertex(newHeightTL, bottomColor);
-				primitivesBatch.AddVertex(newHeightTR, bottomColor);
-				primitivesBatch.AddVertex(originalHeightTR, topColor);
+				primitivesBatch.AddVertex(newHeightTL, topColor);
+				primitivesBatch.AddVertex(newHeightTR, topColor);
+				primitivesBatch.AddVertex(originalHeightBR, bottomColor);
 				// top left -> bottom right -> bottom left
-				primitivesBatch.AddVertex(newHeightTL, bottomColor);
-				primitivesBatch.AddVertex(originalHeightTR, topColor);
-				primitivesBatch.AddVertex(originalHeightTL, topColor);
+				primitivesBatch.AddVertex(newHeightTL, topColor);
+				primitivesBatch.AddVertex(originalHeightBR, bottomColor);
+				primitivesBatch.AddVertex(originalHeightBL, bottomColor);
 
 			}
 			primitivesBatch.End();
