@@ -41,9 +41,9 @@ namespace Lorvetor
 
         // The edges of this tile, as bits in least significant order:
         //   0 - left edge
-        //   1 - top edge
+        //   1 - bottom edge
         //   2 - right edge
-        //   3 - bottom edge
+        //   3 - top edge
         public int Edges
         {
             get

@@ -11,7 +11,7 @@ namespace Lorvetor.Model
 		private readonly bool[,] m_tiles;
 
 		/// <summary>
-		/// The number of rows the piece is offset from the bottom of the well.
+		/// The number of rows the piece is offset from the top of the well.
 		/// </summary>
 		private readonly int m_rowOffset;
 
@@ -29,7 +29,7 @@ namespace Lorvetor.Model
 		/// Constructs a new <see cref="Piece"/> instance.
 		/// </summary>
 		/// <param name="tiles">The tiles in the piece.</param>
-		/// <param name="rowOffset">The number of rows the piece is offset from the bottom of the well.</param>
+		/// <param name="rowOffset">The number of rows the piece is offset from the top of the well.</param>
 		/// <param name="colOffset">The number of columns the piece is offset from the left edge of the well.</param>
 		/// <param name="id">The ID of the piece.</param>
 		public Piece(bool[,] tiles, int rowOffset, int colOffset, PieceID id)
@@ -49,7 +49,7 @@ namespace Lorvetor.Model
 		}
 
 		/// <summary>
-		/// Gets the number of rows the piece is offset from the bottom of the well.
+		/// Gets the number of rows the piece is offset from the top of the well.
 		/// </summary>
 		public int RowOffset
 		{
